@@ -6,7 +6,7 @@ namespace Lorlatro.DataAcquisition.MWD;
 
 public class ApsRawStringParser : RealtimeRawDataParserBase<string, MwdRealtimeRecord>
 {
-    public ApsRawStringParser(string jth) : base(jth)
+    public ApsRawStringParser(string jth, ILogger? logger = null) : base(jth, logger)
     {
     }
 
