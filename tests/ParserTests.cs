@@ -26,6 +26,8 @@ public class ParserTests
         Assert.Equal(("W1", new DateTime(2024, 3, 15, 10, 15, 30), 12.5m, 200.1m, "30t"),
             (record.JTH, record.TIME, record.Inc, record.Azw, record.ToolFace));
         Assert.Empty(logger.Lines);
+        // Magnetic tool face, written bare, stands in when there is no gravity tool face.
+        Assert.Equal("45", parser.Parse(Aps.Replace("071730\r\n", ""))!.ToolFace);
 
         Assert.Null(parser.Parse(Aps.Replace("071312.5", "0713-999.25")));
         Assert.Single(logger.Lines);

@@ -29,8 +29,10 @@ public abstract class WitsStringParserTypedConfigBase<T> : WitsStringParserConfi
 {
     // Read when asked, so that a code set after construction is the one used.
     public override IDictionary<string, string> Codes => typeof(T).GetProperties()
-        .Where(p => p.DeclaringType == typeof(T) && p.PropertyType == typeof(string) && p.GetValue(this) != null)
-        .ToDictionary(p => p.Name, p => (string)p.GetValue(this)!);
+        .Where(p => p.DeclaringType == typeof(T))
+        .Select(p => (p.Name, Codes: p.GetValue(this) as string))
+        .Where(p => p.Codes != null)
+        .ToDictionary(p => p.Name, p => p.Codes!);
 }
 
 public abstract class WitsStringParserBase<T> : RealtimeRawDataParserBase<string, T> where T : WitsRealtimeRecordBase<T>
