@@ -14,7 +14,7 @@ public class ApsRawStringParser : RealtimeRawDataParserBase<string, MwdRealtimeR
     {
         // 两个时间属性，date的要加入2000
         decimal? inc = null;
-        decimal? toolFace = null;
+        decimal? azw = null;
         decimal? magTF = null;
         decimal? gravTF = null;
         string date = string.Empty;
@@ -27,7 +27,7 @@ public class ApsRawStringParser : RealtimeRawDataParserBase<string, MwdRealtimeR
             if (row.StartsWith("0713"))
                 inc = checkNull(row[4..].ToDecimalNullable());
             else if (row.StartsWith("0715"))
-                toolFace = checkNull(row[4..].ToDecimalNullable());
+                azw = checkNull(row[4..].ToDecimalNullable());
             else if (row.StartsWith("0716"))
                 magTF = checkNull(row[4..].ToDecimalNullable());
             else if (row.StartsWith("0717"))
@@ -39,15 +39,14 @@ public class ApsRawStringParser : RealtimeRawDataParserBase<string, MwdRealtimeR
         }
 
         var d = makeDateTime(date, time);
-        // Time, inclination, the 0715 value and at least one tool face are all required. If any is
+        // Time, inclination, azimuth and at least one tool face are all required. If any is
         // missing, the record is logged and null is returned.
-        if (d!=null &&toolFace!=null && inc!=null && (magTF !=null || gravTF!=null) )
+        if (d!=null &&azw!=null && inc!=null && (magTF !=null || gravTF!=null) )
         {
             // Gravity tool face takes precedence and gets a "t" suffix. Magnetic tool face is
             // written bare, e.g. 12.5 becomes "12.5t" when gravity is present, otherwise "12.5".
             string defineTF = gravTF != null ? $"{gravTF}t" : $"{magTF}";
-            // The 0715 value goes into the constructor slot for azw.
-            return new MwdRealtimeRecord(_jth, d.Value, inc.Value, toolFace.Value, defineTF);
+            return new MwdRealtimeRecord(_jth, d.Value, inc.Value, azw.Value, defineTF);
         }
 
         _logger?.WriteTrace("has null: " + rawString);
@@ -60,16 +59,15 @@ public class ApsRawStringParser : RealtimeRawDataParserBase<string, MwdRealtimeR
         {
             // The date is YYMMDD and the time is HHMMSS. A two-digit year gets 2000 added, e.g.
             // "240315" becomes 2024-03-15.
-            var y = date[..2].ToInt32Nullable();
-            int? year = y == null ? null : 2000 + y;
+            int? year = 2000 + date[..2].ToInt32Nullable();
             int? month = date[2..4].ToInt32Nullable();
             int? day = date[4..6].ToInt32Nullable();
             int? hour = time[..2].ToInt32Nullable();
-            int? minite = time[2..4].ToInt32Nullable();
+            int? minute = time[2..4].ToInt32Nullable();
             int? sec = time[4..6].ToInt32Nullable();
-            if (year != null && month != null && day != null && hour != null && minite != null && sec != null)
+            if (year != null && month != null && day != null && hour != null && minute != null && sec != null)
             {
-                return new DateTime(year.Value, month.Value, day.Value, hour.Value, minite.Value, sec.Value);
+                return new DateTime(year.Value, month.Value, day.Value, hour.Value, minute.Value, sec.Value);
             }
 
             return null;
