@@ -1,4 +1,3 @@
-using static System.Double;
 using System.Net;
 using static ijw.Next.ObjectToBasicTypeExt;
 using ijw.Next.Log;
@@ -21,9 +20,9 @@ public class MwdReliableAcquirer : ReliableAcquirerBase<MwdRealtimeRecord>
 
     protected override MwdRealtimeRecord? parse(string msg)
     {
-        // Each call to p() splits the message again. Items that are not exactly one "key:value"
+        // Each call to pairs() splits the message again. Items that are not exactly one "key:value"
         // pair are dropped, so a value that itself contains ':' is dropped too.
-        IEnumerable<(string key, string value)> p()
+        IEnumerable<(string key, string value)> pairs()
         {
             string[] split = msg.Split(',');
             foreach (string s in split)
@@ -37,12 +36,12 @@ public class MwdReliableAcquirer : ReliableAcquirerBase<MwdRealtimeRecord>
         // First throws when a key is missing, and DateTime.Parse and ToDecimal can throw on bad
         // text. Unlike the declared nullable return, a malformed message therefore ends in an
         // exception, not null.
-        string jth = p().First(kv => kv.key == "WellId").value.Trim();
-        string datestr = p().First(kv => kv.key == "Time").value.Trim();
+        string jth = pairs().First(kv => kv.key == "WellId").value.Trim();
+        string datestr = pairs().First(kv => kv.key == "Time").value.Trim();
         DateTime time = DateTime.Parse(datestr);
-        decimal inc = p().First(kv => kv.key == "Inc").value.Trim().ToDecimal();
-        decimal azw = p().First(kv => kv.key == "Azw").value.Trim().ToDecimal();
-        string toolface = p().First(kv => kv.key == "TF").value.Trim();
+        decimal inc = pairs().First(kv => kv.key == "Inc").value.Trim().ToDecimal();
+        decimal azw = pairs().First(kv => kv.key == "Azw").value.Trim().ToDecimal();
+        string toolface = pairs().First(kv => kv.key == "TF").value.Trim();
         return new MwdRealtimeRecord(jth, time, inc, azw, toolface);
     }
 }
