@@ -8,7 +8,7 @@ public class SQMwdAcquirerSimulator:AcquirerSimulatorBase<MwdRealtimeRecord>
 {
     private decimal _currentDepth=0;
     readonly Random _r=new ();
-    int i = 0;
+    int _tick = 0;
     public SQMwdAcquirerSimulator(string jTH, ILogger? logger): base(jTH, logger, 5000)
     {
     }
@@ -21,13 +21,13 @@ public class SQMwdAcquirerSimulator:AcquirerSimulatorBase<MwdRealtimeRecord>
         // Depth only grows, by [0, 2) per tick, so successive records show a well that keeps
         // drilling deeper.
         _currentDepth += _r.NextDouble().ToDecimal() * 2;
-        i++;
-        // i runs 1..16 and then resets to 0, giving a 17-tick cycle. Values 0, 1, 4, 7 and 13 fall
+        _tick++;
+        // _tick runs 1..16 and then resets to 0, giving a 17-tick cycle. Values 0, 1, 4, 7 and 13 fall
         // to the default arm, so at-bit gamma is emitted more often than the other readings.
-        if (i > 16) i = 0;
+        if (_tick > 16) _tick = 0;
         // Each record fills only one value and its depth, leaving the other fields null, like a
         // feed that sends one channel at a time.
-        return i switch
+        return _tick switch
         {
             2 => new MwdRealtimeRecord(_jth,DateTime.Now)
                 {
